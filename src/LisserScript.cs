@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class LisserScript : MonoBehaviour {
+
+    /// <summary>
+    /// The target must carry a LineRenderer, because Update reads one from it every frame while
+    /// aiming.
+    /// </summary>
+    public GameObject target;
+
+    /// <summary>
+    /// Hides the inherited Behaviour.enabled, so this flag only gates aiming and never disables the
+    /// component.
+    /// </summary>
+    bool enabled;
+	// Use this for initialization
+  void Start () {
+        target.SetActive(false);
+        enabled = false;
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (enabled)
+        {
+            target.GetComponent<LineRenderer>().SetPosition(0, gameObject.transform.position);
+            target.GetComponent<LineRenderer>().SetPosition(1, target.transform.position);
+
+            // The first touch is used when there is one, and the mouse position otherwise.
+            if(Input.touchCount > 0){
+              // A depth of 10 places the target 10 units in front of the main camera.
+              target.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 10));
+            }
+            else{
+          target.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
+            }
+        }
+        
+	}
+
+    public void Shoot()
+    {
+        enabled = false;
+        target.SetActive(false);
+    }
+
+    public void ShowTarget()
+    {
+        enabled = true;
+        target.SetActive(true);
+    }
+}
