@@ -100,13 +100,11 @@ public class LevelsPage : MonoBehaviour
 
 
 
-            // Hearts are read from levels[x], not levels[i], so they match only while the open
-            // levels form a prefix starting at level 0.
             if (levels.levels[i].open)
             {
                 // Heart counts of 3 or more show all three hearts; 2 shows two, 1 shows one, and 0
                 // or less shows none.
-                if (levels.levels[x].levelHearts > 2)
+                if (levels.levels[i].levelHearts > 2)
                 {
                     hearts[i, 0].SetActive(true);
                     hearts[i, 1].SetActive(true);
@@ -116,7 +114,7 @@ public class LevelsPage : MonoBehaviour
 
                 }
 
-                else if (levels.levels[x].levelHearts > 1)
+                else if (levels.levels[i].levelHearts > 1)
                 {
                     hearts[i, 0].SetActive(true);
                     hearts[i, 1].SetActive(true);
@@ -126,7 +124,7 @@ public class LevelsPage : MonoBehaviour
                 else
                 {
 
-                    if (levels.levels[x].levelHearts > 0)
+                    if (levels.levels[i].levelHearts > 0)
                     {
                         hearts[i, 0].SetActive(true);
                     }
@@ -195,7 +193,7 @@ public class LevelsPage : MonoBehaviour
         lockKeys[3].SetActive(false);
         lockKeys[4].SetActive(false);
 
-        // Each page from P_Stage onward stays locked; for example, P_Stage 3 leaves lockKeys 1 to
+        // Each page from P_Stage onward stays locked; for example, P_Stage 3 leaves lockKeys 2 to
         // 4 visible.
         if (SaveLoadController.control.P_Stage < 6)
             lockKeys[4].SetActive(true);
@@ -216,6 +214,15 @@ public class LevelsPage : MonoBehaviour
 
 
 
+}
+
+
+[System.Serializable]
+public class LevelStructure
+{
+    public bool open;
+    public int levelHearts;
+    public bool levelKeys;
 }
 
 
