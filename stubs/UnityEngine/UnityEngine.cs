@@ -11,22 +11,15 @@ namespace UnityEngine
     {
         public string name;
 
+        // The scripts keep and destroy whole objects only.
         public static void DontDestroyOnLoad(Object target)
         {
-            Owner(target).keptOnLoad = true;
+            ((GameObject)target).keptOnLoad = true;
         }
 
         public static void Destroy(Object obj)
         {
-            if (obj is Component component)
-                component.gameObject.components.Remove(component);
-            else
-                ((GameObject)obj).destroyed = true;
-        }
-
-        static GameObject Owner(Object obj)
-        {
-            return obj as GameObject ?? ((Component)obj).gameObject;
+            ((GameObject)obj).destroyed = true;
         }
     }
 
