@@ -10,6 +10,9 @@ using UnityEngine.UI;
 
 public class Host
 {
+    static readonly Dictionary<string, TouchPhase> phases = new Dictionary<string, TouchPhase>
+        { { "press", TouchPhase.Began }, { "move", TouchPhase.Moved }, { "release", TouchPhase.Ended } };
+
     readonly HashSet<Component> started = new HashSet<Component>();
 
     public Host(RuntimePlatform platform, string dataPath)
@@ -17,6 +20,7 @@ public class Host
         GameObject.all.Clear();
         Input.touches = new Touch[0];
         Input.mouseDown = Input.mouseUp = false;
+        Input.mousePosition = new Vector3();
         Application.platform = platform;
         Application.persistentDataPath = dataPath;
         Load(0);
@@ -39,8 +43,6 @@ public class Host
         float x = 0, y = 0;
         bool numbered = words.Length == 3 && int.TryParse(words[2], out number);
         bool point = words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y);
-        Dictionary<string, TouchPhase> phases = new Dictionary<string, TouchPhase>
-            { { "press", TouchPhase.Began }, { "move", TouchPhase.Moved }, { "release", TouchPhase.Ended } };
 
         if (verb == "click" && (words.Length == 2 || numbered))
             Click(words[1], words.Length == 3 ? new object[] { number } : new object[0]);
