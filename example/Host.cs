@@ -87,7 +87,7 @@ public class Host
     }
 
     /// <summary>Start for the scripts new to the frame, then FixedUpdate and Update, then a load asked for.</summary>
-    public void Frame()
+    void Frame()
     {
         List<Component> scripts = Live().SelectMany(o => o.components).ToList();
         foreach (Component script in scripts)
