@@ -224,12 +224,15 @@ public class Host
             string line = shown.name + " at " + place.position;
             if (place.up.y < 0.9999f || place.forward.z < 0.9999f)
                 line += ", turned: up " + place.up + " forward " + place.forward;
-            if (shown.GetComponent<Text>() != null)
-                line += ", text " + shown.GetComponent<Text>().text;
-            if (shown.GetComponent<LineRenderer>() != null)
-                line += ", line " + shown.GetComponent<LineRenderer>().positions[0] + " to " + shown.GetComponent<LineRenderer>().positions[1];
-            if (shown.GetComponent<Renderer>() != null)
-                line += ", sorting " + shown.GetComponent<Renderer>().sortingLayerName + " " + shown.GetComponent<Renderer>().sortingOrder;
+            Text text = shown.GetComponent<Text>();
+            LineRenderer drawn = shown.GetComponent<LineRenderer>();
+            Renderer sorted = shown.GetComponent<Renderer>();
+            if (text != null)
+                line += ", text " + text.text;
+            if (drawn != null)
+                line += ", line " + drawn.positions[0] + " to " + drawn.positions[1];
+            if (sorted != null)
+                line += ", sorting " + sorted.sortingLayerName + " " + sorted.sortingOrder;
             Console.WriteLine(line);
         }
     }

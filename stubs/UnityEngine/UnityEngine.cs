@@ -208,8 +208,11 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject obj in GameObject.all)
-                    if (obj.activeSelf && !obj.destroyed && obj.GetComponent<Camera>() != null)
-                        return obj.GetComponent<Camera>();
+                {
+                    Camera camera = obj.GetComponent<Camera>();
+                    if (obj.activeSelf && !obj.destroyed && camera != null)
+                        return camera;
+                }
                 return null;
             }
         }
