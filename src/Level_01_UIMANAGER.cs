@@ -23,7 +23,7 @@ public class Level_01_UIMANAGER : MonoBehaviour {
 
     public void PlayVideo()
     {
-        // Scene index 0 is loaded here, the same index the settings page uses to go back.
+        // Scene index 0, the intro video, is loaded here.
         Application.LoadLevel(0);
     }
     public void MainMenu()

@@ -47,7 +47,7 @@ public class UI_Settings_Page : MonoBehaviour {
 
     public void BackMainMenu()
     {
-        Application.LoadLevel(0);
+        Application.LoadLevel(32);
     }
 
     /// <summary>

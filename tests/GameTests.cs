@@ -70,6 +70,7 @@ public class GameTests
         host.Command("click UI_Settings_Page.ChangeMusic");
         host.Command("click UI_Settings_Page.ChangeSFX");
         Assert.True(!Shown("music on") && Shown("music off") && Shown("sfx off"));
+        Do("click UI_Settings_Page.BackMainMenu", 32);
 
         Start();
         Assert.False(SaveLoadController.control.music || SaveLoadController.control.sfx);
@@ -83,8 +84,7 @@ public class GameTests
     {
         Start();
         SaveLoadController first = SaveLoadController.control;
-        Do("click Level_01_UIMANAGER.Load_Settings", 33);
-        Do("click UI_Settings_Page.BackMainMenu", 0);
+        Do("click Level_01_UIMANAGER.PlayVideo", 0);
         Assert.Same(first, SaveLoadController.control);
         Assert.Single(GameObject.all, o => o.name == "GameControl" && !o.destroyed);
         Do("frames 1", 32);
