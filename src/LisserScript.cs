@@ -9,21 +9,20 @@ public class LisserScript : MonoBehaviour {
     public GameObject target;
 
     /// <summary>
-    /// Hides the inherited Behaviour.enabled, so this flag only gates aiming and never disables the
-    /// component.
+    /// Whether the player is aiming; only then does Update move the target.
     /// </summary>
-    bool enabled;
+    bool aiming;
 	// Use this for initialization
   void Start () {
         target.SetActive(false);
-        enabled = false;
+        aiming = false;
 
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-        if (enabled)
+        if (aiming)
         {
             target.GetComponent<LineRenderer>().SetPosition(0, gameObject.transform.position);
             target.GetComponent<LineRenderer>().SetPosition(1, target.transform.position);
@@ -42,13 +41,13 @@ public class LisserScript : MonoBehaviour {
 
     public void Shoot()
     {
-        enabled = false;
+        aiming = false;
         target.SetActive(false);
     }
 
     public void ShowTarget()
     {
-        enabled = true;
+        aiming = true;
         target.SetActive(true);
     }
 }
