@@ -4,7 +4,7 @@ public class SwipScript : MonoBehaviour
 {
 
     int currentPoz;
-    float[] Ypozs;
+    float[] pageXs;
     private float startX;
     private float endX;
     
@@ -26,15 +26,15 @@ public class SwipScript : MonoBehaviour
         currentPoz = SaveLoadController.control.P_Stage - 1;
         // These are camera x positions per page; index 7 is set but never reachable, because range
         // is at most 6.
-        Ypozs = new float[8];
-        Ypozs[0] = -4.0842F;
-        Ypozs[1] = 12.028F;
-        Ypozs[2] = 28.731F;
-        Ypozs[3] = 44.411F;
-        Ypozs[4] = 60.726F;
-        Ypozs[5] = 76.602F;
-        Ypozs[6] = 92.934F;
-        Ypozs[7] = 92.9F;
+        pageXs = new float[8];
+        pageXs[0] = -4.0842F;
+        pageXs[1] = 12.028F;
+        pageXs[2] = 28.731F;
+        pageXs[3] = 44.411F;
+        pageXs[4] = 60.726F;
+        pageXs[5] = 76.602F;
+        pageXs[6] = 92.934F;
+        pageXs[7] = 92.9F;
 
     }
 
@@ -108,11 +108,11 @@ public class SwipScript : MonoBehaviour
         {
         // Moves 5% of the remaining gap each physics step on Windows and 12% elsewhere; z is held
         // at -10 so the camera stays in front.
-        transform.position = new Vector3(Mathf.Lerp(transform.position.x, Ypozs[currentPoz], 0.05f), transform.position.y, -10);
+        transform.position = new Vector3(Mathf.Lerp(transform.position.x, pageXs[currentPoz], 0.05f), transform.position.y, -10);
         }
         else
         {
-         transform.position = new Vector3(Mathf.Lerp(transform.position.x, Ypozs[currentPoz], 0.12f), transform.position.y, -10);
+         transform.position = new Vector3(Mathf.Lerp(transform.position.x, pageXs[currentPoz], 0.12f), transform.position.y, -10);
         }
 
 
