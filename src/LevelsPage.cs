@@ -84,8 +84,9 @@ public class LevelsPage : MonoBehaviour
 
         scoreObj.GetComponent<Text>().text = SaveLoadController.control.score.ToString();
 
-        // x counts the open levels; pos ends up as the highest open level, or 0 if none are open.
-        int x = 0;
+        // openLevels counts the open levels; pos ends up as the highest open level, or 0 if none are
+        // open.
+        int openLevels = 0;
         int pos = 0;
         for (int i = 0; i < 30; i++)
         {
@@ -109,7 +110,7 @@ public class LevelsPage : MonoBehaviour
                     hearts[i, 0].SetActive(true);
                     hearts[i, 1].SetActive(true);
                     hearts[i, 2].SetActive(true);
-                    x++;
+                    openLevels++;
 
 
                 }
@@ -118,7 +119,7 @@ public class LevelsPage : MonoBehaviour
                 {
                     hearts[i, 0].SetActive(true);
                     hearts[i, 1].SetActive(true);
-                    x++;
+                    openLevels++;
                 }
 
                 else
@@ -128,7 +129,7 @@ public class LevelsPage : MonoBehaviour
                     {
                         hearts[i, 0].SetActive(true);
                     }
-                    x++;
+                    openLevels++;
                 }
 
             }
@@ -136,10 +137,10 @@ public class LevelsPage : MonoBehaviour
 
         }
 
-        Debug.Log(x);
+        Debug.Log(openLevels);
         // Only when all 30 levels are open does the final pose show, and that also lets SwipScript
         // scroll to page 6.
-        if (x >= 30)
+        if (openLevels >= 30)
         {
             danyah_Final_Poz.SetActive(true);
             finalPoseActive = true;
@@ -259,9 +260,9 @@ public class LevelsPlaning
     {
         levels[levelNumber].open = status;
     }
-    public void SetLevelHearts(int levelNumber, int Stars)
+    public void SetLevelHearts(int levelNumber, int hearts)
     {
-        levels[levelNumber].levelHearts = Stars;
+        levels[levelNumber].levelHearts = hearts;
     }
 
     public void SetLevelKey(int levelNumber)
